@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum MNDialogResult : int
+{
+	YES = 0,
+	NO = 1,
+	RATED = 2,
+	REMIND = 3,
+	DECLINED = 4,
+	CLOSED = 5
+}

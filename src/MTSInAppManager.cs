@@ -1,0 +1,76 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class MTSInAppManager : MonoBehaviour
+{
+	public static List<GoogleSkuInfo> storeProducts;
+	void Start()
+	{
+		
+		if (!string.IsNullOrEmpty(MTSInApps.Instance.key))
+		{
+			GoogleIAB.init(MTSInApps.Instance.key);
+		}
+		
+		GoogleIABManager.billingSupportedEvent += billingSupportedEvent;
+		GoogleIABManager.billingNotSupportedEvent += billingNotSupportedEvent;
+		GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent += queryInventoryFailedEvent;
+		GoogleIABManager.consumePurchaseSucceededEvent += consumePurchaseSucceededEvent;
+		GoogleIABManager.consumePurchaseFailedEvent += consumePurchaseFailedEvent;
+		
+		GoogleIAB.queryInventory(MTSInApps.Instance.allSkus);
+		print("InApp initialize the store");
+	}
+
+
+	void billingSupportedEvent() {
+		Debug.Log("InApp billingSupportedEvent");
+	}
+
+	void billingNotSupportedEvent(string error)
+	{
+		Debug.Log("InApp billingNotSupportedEvent: " + error);
+	}
+
+	void purchaseSucceededEvent(GooglePurchase purchase) {
+		Debug.Log("InApp purchased Item=" + purchase.productId);
+		GoogleIAB.consumeProduct(purchase.productId);
+	}
+	
+	void purchaseFailedEvent(string error, int response) {
+		Debug.Log("purchaseFailedEvent: " + error + ", response: " + response);
+		GoogleIAB.queryInventory(MTSInApps.Instance.allSkus);
+	}
+	
+	void queryInventoryFailedEvent(string error) {
+	}
+	
+	void queryInventorySucceededEvent(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus) {
+		storeProducts = skus;
+		Debug.Log(string.Format("queryInventorySucceededEvent.=="));
+		Prime31.Utils.logObject(purchases);
+		Prime31.Utils.logObject(skus);
+		foreach(GooglePurchase purchaseId in purchases) {
+			Debug.Log ("InApp found owned Item Warning..###"+ purchaseId.productId);
+			GoogleIAB.consumeProduct(purchaseId.productId);
+		}
+		foreach(GoogleSkuInfo skuinfo in skus) {
+			Debug.Log ("InApp found items and price ="+ skuinfo.price);
+		}
+	}
+	
+	
+	void consumePurchaseSucceededEvent(GooglePurchase purchase)
+	{
+		Debug.Log("consumePurchaseSucceededEvent: " + purchase.productId);
+		MTSInApps.Instance.purchaseSucessEvent(purchase);
+	}
+	
+	void consumePurchaseFailedEvent(string error)
+	{
+		Debug.Log("consumePurchaseFailedEvent: " + error);
+	}
+}
