@@ -56,7 +56,7 @@ public class GunSelection : MonoBehaviour
     void Start()
     {
 		Debug.Log(" Unlock all Guns ::"+PlayerPrefs.GetString("UnlockedGuns"));
-		StaticVariables._unlockedGuns = PlayerPrefs.GetString("UnlockedGuns");
+		StaticVariables._unlockedGuns = PlayerPrefs.GetString("UnlockedGuns", "1_0_0_0_0");
         _gunNames[0].color = Color.green;
         // The fifth name texture's starting colour is taken as the colour for unselected guns.
         _defaultColor = _gunNames[4].guiTexture.color;
@@ -187,8 +187,8 @@ public class GunSelection : MonoBehaviour
     private void CheckGunsStatus()
     {
 
-        // Only the first five underscore values are read; the string must hold at least five
-        // numbers or parsing throws.
+        // Only the first five underscore values are read; with nothing saved Start reads
+        // "1_0_0_0_0", the first gun open.
         if (StaticVariables._unlockedGuns != null)
         {
             string[] _values = StaticVariables._unlockedGuns.Split('_');
