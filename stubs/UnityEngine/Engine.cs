@@ -150,6 +150,7 @@ namespace UnityEngine
             if (gameObject.activeInHierarchy)
                 Activate(gameObject, false);
             Remove(gameObject);
+            _jobs.RemoveAll(j => j.owner._destroyed);
             gameObject.transform.parent = null;
         }
 
@@ -161,7 +162,6 @@ namespace UnityEngine
             foreach (Component component in gameObject._components)
                 component._destroyed = true;
             _objects.Remove(gameObject);
-            _jobs.RemoveAll(j => j.owner._destroyed);
         }
 
         internal static MethodInfo Method(MonoBehaviour behaviour, string name)
