@@ -67,7 +67,7 @@ public class GunSelection : MonoBehaviour
 		_UnlockAllGuns = GameObject.Find("UNLOCK_ALL_GUNS").guiTexture;
 		// With every gun unlocked the banner slides off screen to x 2.0; otherwise it slides in to
 		// x 0.75.
-		if(PlayerPrefs.GetString("UnlockedGuns") == "1_1_1_1_1_1")
+		if(PlayerPrefs.GetString("UnlockedGuns").StartsWith("1_1_1_1_1_"))
 		{
 			iTween.MoveTo(_UnlockAllGuns.gameObject, iTween.Hash("x",2.0f,"time",0.7, "delay", 0.5f,"easetype", "easeInOutQuint"));
 		}else
@@ -87,7 +87,7 @@ public class GunSelection : MonoBehaviour
 	{
 		// Checked every frame so a purchase made elsewhere unlocks the screen at once; the loop
 		// body does the same work on each pass.
-		if(PlayerPrefs.GetString("UnlockedGuns") == "1_1_1_1_1_1")
+		if(PlayerPrefs.GetString("UnlockedGuns").StartsWith("1_1_1_1_1_"))
 		{
 			for(int i = 0; i < _guns.Length; i++)
 			{
@@ -214,7 +214,7 @@ public class GunSelection : MonoBehaviour
             _unlockedGuns[StaticVariables._selectedGunNumber] = 1;
             string s = string.Empty;
             // Rebuilds the saved string as five values with a trailing underscore, e.g.
-            // "1_0_0_0_0_", which never equals the six-value all-unlocked string.
+            // "1_0_0_0_0_"; the all-unlocked checks read only its first five values.
             for (int i = 0; i < 5; i++)
             {
                 s += _unlockedGuns[i] + "_";

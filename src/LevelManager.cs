@@ -43,9 +43,8 @@ public class LevelManager : MonoBehaviour {
 			targetedCount--;
 			print ("After Shoot target"+targetedCount);
 		}
-		// Fires on every hit at or below zero, not just on the first, so extra hits after a win
-		// schedule extra LevelWin calls.
-		if(targetedCount <= 0)
+		// Fires on a hit at or below zero unless a win is already pending, so LevelWin runs once.
+		if(targetedCount <= 0 && !IsInvoking("LevelWinCall"))
 		{
             // The three-second delay lets the last hit play out before the win screen.
             Invoke("LevelWinCall", 3f);

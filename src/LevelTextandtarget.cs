@@ -18,9 +18,8 @@ public class LevelTextandtarget : MonoBehaviour {
 			GameManager._manager._description.fontSize = _fontSize ;
 		}
 		
-		// Without a dash the five slots stay null and add blank lines, so the description text
-		// ends up empty.
-		string[] temp = new string[5];
+		// Without a dash the whole text is the one line.
+		string[] temp = { _levelDescriptionText };
 		if (_levelDescriptionText.Contains("-"))
 		{
 			temp = _levelDescriptionText.Split('-');

@@ -364,13 +364,13 @@ public class MenuManager : MonoBehaviour
         _next.enabled = false;
         // Slides the store strip left to reveal its second page; only one of the two arrows is
         // enabled at a time.
-        iTween.MoveTo(_storeParent, iTween.Hash("x", -0.95f, "easseType", iTween.EaseType.linear));
+        iTween.MoveTo(_storeParent, iTween.Hash("x", -0.95f, "easetype", iTween.EaseType.linear));
     }
     public void OnStorePre()
     {
         _next.enabled = true;
         _pre.enabled = false;
-        iTween.MoveTo(_storeParent, iTween.Hash("x", 0, "easseType", iTween.EaseType.linear));
+        iTween.MoveTo(_storeParent, iTween.Hash("x", 0, "easetype", iTween.EaseType.linear));
     }
 
     public void MovingFalse()

@@ -289,7 +289,7 @@ public class GameTests
         Load("Game", () => StaticVariables.ThemeName = "Theme1");
         Find("Theme1").GetComponent<LevelManager>()._levels[0].GetComponent<LevelTextandtarget>()._levelDescriptionText = "No dash";
         Engine.Run(0.1f);
-        Assert.Equal("\n\n\n\n\n", Text("Description"));
+        Assert.Equal("No dash\n", Text("Description"));
     }
 
     [Fact]

@@ -123,6 +123,7 @@ namespace UnityEngine
         internal bool _awoken, _started;
 
         public void Invoke(string methodName, float time) { Engine._jobs.Add(new Engine.Job { owner = this, method = methodName, due = Time.time + time, rate = -1 }); }
+        public bool IsInvoking(string methodName) { return Engine._jobs.Any(j => j.owner == this && j.method == methodName); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine._jobs.Add(new Engine.Job { owner = this, method = methodName, due = Time.time + time, rate = repeatRate }); }
 
         public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Engine.Call(this, Engine.Method(this, methodName), null)); }
