@@ -104,9 +104,9 @@ public class MenuManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Despite its name this offers the all-levels purchase, on every third press of Play.
+	/// Offers the all-levels purchase on every third press of Play.
 	/// </summary>
-	void RequestToBuyAllGuns(int _LSelectionIndex)
+	void RequestToBuyAllLevels(int _LSelectionIndex)
 	{
 		PlayerPrefs.SetInt("LevelSelectionIndex",_LSelectionIndex);
 		
@@ -158,7 +158,7 @@ public class MenuManager : MonoBehaviour
         LevelSelectionIndex = PlayerPrefs.GetInt("LevelSelectionIndex");
         LevelSelectionIndex++;
         // The counter advances on every Play click, so the offer shows on every third.
-        RequestToBuyAllGuns(LevelSelectionIndex);
+        RequestToBuyAllLevels(LevelSelectionIndex);
     }
 
     public void OnHomeClick()
