@@ -29,7 +29,7 @@ public class NewMenuScript : MonoBehaviour
 		// Computes the scale divisors used next; both width and height are derived from
 		// Screen.width.
 		ScaleController.scaledRected(guiObject.gameObject.guiTexture.pixelInset.width, guiObject.guiTexture.pixelInset.height, 1280, 480);
-		guiObject.pixelInset  = new Rect(0,0, ((float)((Screen.width)/ScaleController.yDivValue)), ((float)((Screen.width/ScaleController.yValue))));
+		guiObject.pixelInset  = new Rect(0,0, Screen.width/ScaleController.yDivValue, Screen.width/ScaleController.yValue);
  	  
 	  
     }
